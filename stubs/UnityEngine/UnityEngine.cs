@@ -147,9 +147,6 @@ public static class Engine
                     }
         foreach (var gameObject in objects)
             if (gameObject.GetComponent<Rigidbody2D>() is Rigidbody2D body)
-            {
-                gameObject.transform.position.x += body.velocity.x / 60f;
-                gameObject.transform.position.y += body.velocity.y / 60f;
-            }
+                gameObject.transform.Translate(body.velocity.x / 60f, body.velocity.y / 60f, 0);
     }
 }
