@@ -14,7 +14,7 @@ public class Mnager : MonoBehaviour
 
     private int rand;
     private int stage;
-    private bool a;
+    private bool flipped;
 
     void Start()
     {
@@ -34,9 +34,9 @@ public class Mnager : MonoBehaviour
 
             // A pass with no flipped poster advances only when exiting right; a flipped one resets
             // to stage 0.
-            if (a == false && stage < 10)
+            if (flipped == false && stage < 10)
                 stage++;
-            else if (a == true)
+            else if (flipped == true)
                 stage = 0;
 
             Replacement();
@@ -49,9 +49,9 @@ public class Mnager : MonoBehaviour
             playerObje[1].transform.Translate(49.3f, 0, 0);
 
             // Mirror of the right edge: a flipped poster advances only when exiting left.
-            if (a == true && stage < 10)
+            if (flipped == true && stage < 10)
                 stage++;
-            else if (a == false)
+            else if (flipped == false)
                 stage = 0;
 
             Replacement();
@@ -69,15 +69,15 @@ public class Mnager : MonoBehaviour
     {
         // ランダムに左右チェンジ
         if (Random.Range(0, 2) == 0)
-            a = true;
+            flipped = true;
         else
-            a = false;
+            flipped = false;
 
         // flipY を元に戻してから、ランダムに1つ反転
         poster[rand].flipY = false;
 
         // rand keeps the last flipped index so the next call can unflip it before choosing again.
-        if (a == true)
+        if (flipped == true)
         {
             rand = Random.Range(0, poster.Length);
             poster[rand].flipY = true;

@@ -13,7 +13,7 @@ public class SceneManagement : MonoBehaviour
 
     private int rand;
     private int stage;
-    private bool a;
+    private bool flipped;
 
     void Start()
     {
@@ -32,9 +32,9 @@ public class SceneManagement : MonoBehaviour
 
             // With no flipped poster, exiting right advances; with one flipped, stage returns to
             // 0.
-            if (a == false && stage < 10)
+            if (flipped == false && stage < 10)
                 stage++;
-            else if (a == true)
+            else if (flipped == true)
                 stage = 0;
 
             Replacement();
@@ -47,9 +47,9 @@ public class SceneManagement : MonoBehaviour
             playerObje[1].transform.Translate(49.3f, 0, 0);
 
             // Exiting left advances only when a poster was flipped.
-            if (a == true && stage < 10)
+            if (flipped == true && stage < 10)
                 stage++;
-            else if (a == false)
+            else if (flipped == false)
                 stage = 0;
 
             Replacement();
@@ -66,16 +66,16 @@ public class SceneManagement : MonoBehaviour
     {
         // ランダムに左右チェンジ
         if (Random.Range(0, 2) == 0)
-            a = true;
+            flipped = true;
         else
-            a = false;
+            flipped = false;
 
         // flipY を元に戻してから、ランダムに1つ反転
         poster[rand].flipY = false;
 
         // When nothing is flipped, rand keeps its old index, and the next call clears that poster
         // again.
-        if (a == true)
+        if (flipped == true)
         {
             rand = Random.Range(0, poster.Length);
             poster[rand].flipY = true;
